@@ -15,7 +15,7 @@ namespace ZaldaTor
         /// </summary>
         protected RayDictionary otherParams;
 
-        private RayDictionary headerParams;
+        private readonly RayDictionary headerParams = new RayDictionary();
 
         /// <summary>
         /// Gets or sets the app key used for this request instead of the client's.
@@ -49,11 +49,6 @@ namespace ZaldaTor
         /// <param name="value">The header value.</param>
         public void AddHeaderParameter(string key, string value)
         {
-            if (headerParams == null)
-            {
-                headerParams = new RayDictionary();
-            }
-
             headerParams.Add(key, value);
         }
 
@@ -73,7 +68,7 @@ namespace ZaldaTor
 
         public IDictionary<string, string> GetHeaderParameters()
         {
-            return headerParams ?? new RayDictionary();
+            return headerParams;
         }
 
         public abstract void Validate();

@@ -106,8 +106,6 @@ namespace TraceService
 
             string cpCode = form["cpCode"];
             string mailNo = form["mailNo"];
-            JObject shipment = data["shipments"].Cast<JObject>()
-                .FirstOrDefault(s => (string)s["cpCode"] == cpCode && (string)s["mailNo"] == mailNo);
             switch (form["method"])
             {
                 case "kdzs.logistics.mail.discern":
@@ -133,6 +131,8 @@ namespace TraceService
                 case "kdzs.logistics.trace.search":
                 case "kdzs.logistics.trace.h5.get":
                 case "kdzs.logistics.trace.map.get":
+                    JObject shipment = data["shipments"].Cast<JObject>()
+                        .FirstOrDefault(s => (string)s["cpCode"] == cpCode && (string)s["mailNo"] == mailNo);
                     return shipment == null ? Refuse("no-trace", "No trace for " + cpCode + " " + mailNo)
                         : Trace(form, shipment);
                 default:
@@ -144,15 +144,13 @@ namespace TraceService
         {
             List<JToken> lines = shipment["lines"].OrderBy(l => (string)l["time"], StringComparer.Ordinal).ToList();
             JToken last = lines[lines.Count - 1];
-            string query = string.Join("&", new[] { "cpCode", "mailNo", "origin", "destination", "receiveAddress" }
-                .Where(k => form[k] != null).Select(k => k + "=" + Uri.EscapeDataString(form[k])));
             switch (form["method"])
             {
                 case "kdzs.logistics.trace.h5.get":
-                    return new JObject { ["traceH5"] = prefix + "home/page/result.html?" + query };
+                    return new JObject { ["traceH5"] = Link("home/page/result.html", form) };
                 case "kdzs.logistics.trace.map.get":
                     bool h5 = form["responseModel"] == null ? (string)last["status"] == "SIGN" : form["responseModel"] == "H5";
-                    return new JObject { ["traceMapR"] = prefix + (h5 ? "map/page.html?" : "map/image.json?") + query };
+                    return new JObject { ["traceMapR"] = Link(h5 ? "map/page.html" : "map/image.json", form) };
             }
 
             string cpCode = (string)shipment["cpCode"];
@@ -175,7 +173,13 @@ namespace TraceService
             }));
         }
 
-        private string Sign(NameValueCollection form)
+        private string Link(string page, NameValueCollection form)
+        {
+            return prefix + page + "?" + string.Join("&", new[] { "cpCode", "mailNo", "origin", "destination", "receiveAddress" }
+                .Where(k => form[k] != null).Select(k => k + "=" + Uri.EscapeDataString(form[k])));
+        }
+
+                private string Sign(NameValueCollection form)
         {
             string secret = (string)data["appSecret"];
             StringBuilder text = new StringBuilder(secret);
