@@ -6,7 +6,7 @@ namespace ZaldaTor.Utils
     /// A file attachment that can be streamed into a request body; IsValid reports whether a file
     /// is actually present, and the file name, MIME type and length describe what Write sends.
     /// </summary>
-    internal interface Contract
+    internal interface IFileItem
     {
         /// <summary>
         /// Gets whether this instance contains file or not.
